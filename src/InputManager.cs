@@ -1,0 +1,8 @@
+using UnityEngine;
+
+// What the touch controls report.
+public static class InputManager {
+	public static string clickedButton;
+	public static float pitch, roll;
+	public static Vector2 lookDirection;
+}

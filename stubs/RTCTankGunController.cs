@@ -1,0 +1,29 @@
+// A stand-in for the Realistic Tank Controller asset's gun (third-party, not available here): it
+// turns about its vertical axis and, when shoot is set, fires one bullet.
+using UnityEngine;
+
+public class RTCTankGunController: MonoBehaviour {
+	public float reloadTime, bulletDamage, bulletVelocity, rotationOfTheGun, rotationSpeed;
+	public int ammo;
+	public bool shoot;
+	public Vector3 targetPosition;
+	// the team that its bullets carry
+	public TanksManager.Team team;
+
+	public void RotateGun() {
+		Vector3 angles = transform.rotation.eulerAngles;
+		transform.rotation = Quaternion.Euler(angles.x, angles.y + rotationOfTheGun * rotationSpeed * Time.deltaTime, angles.z);
+	}
+
+	private void Update() {
+		if (!shoot) return;
+		shoot = false;
+		ammo--;
+		RTCTankBullet bullet = new GameObject("Bullet") { tag = "Bullet" }.AddComponent<RTCTankBullet>();
+		bullet.transform.position = transform.position;
+		bullet.transform.rotation = transform.rotation;
+		bullet.damage = bulletDamage;
+		bullet.ownerTeam = team;
+		bullet.gameObject.AddComponent<Rigidbody>().velocity = transform.forward * bulletVelocity;
+	}
+}
