@@ -27,7 +27,7 @@ public class HomeMenuScript: MonoBehaviour {
 	private int lerpDirection = 1;
 	private bool isLerp = false;
 	/// <summary>
-	/// 0 = idle, 1 = sliding out, 2 = sliding back in; arrow clicks are ignored unless this is 0.
+	/// 0 = idle or sliding out, 1 = sliding back in; arrow clicks are ignored while a slide runs.
 	/// </summary>
 	private int lerpStep = 0;
 	private bool isLocked = false;
@@ -54,8 +54,8 @@ public class HomeMenuScript: MonoBehaviour {
 	
 	private void Update() {
 		switch (InputManager.clickedButton) {
-			case "HomeMenu_RightArrowButton": InputManager.clickedButton = null; if (lerpStep == 0) {lerpDirection = 1; nextVehicle();} SoundEffects.instance.playSound(SoundEffects.instance.buttonClick3); break;
-			case "HomeMenu_LeftArrowButton": InputManager.clickedButton = null; if (lerpStep == 0) {lerpDirection = -1; nextVehicle();} SoundEffects.instance.playSound(SoundEffects.instance.buttonClick3); break;
+			case "HomeMenu_RightArrowButton": InputManager.clickedButton = null; if (lerpStep == 0 && !isLerp) {lerpDirection = 1; nextVehicle();} SoundEffects.instance.playSound(SoundEffects.instance.buttonClick3); break;
+			case "HomeMenu_LeftArrowButton": InputManager.clickedButton = null; if (lerpStep == 0 && !isLerp) {lerpDirection = -1; nextVehicle();} SoundEffects.instance.playSound(SoundEffects.instance.buttonClick3); break;
 			case "HomeMenu_BuyButton": InputManager.clickedButton = null; Vehicle vehicle = Vehicles.instance.getByIndex(GameManager.instance.currentVehicle); if (vehicle.buy()) updateParams(); else SoundEffects.instance.playSound(SoundEffects.instance.buttonClickFail); SoundEffects.instance.playSound(SoundEffects.instance.buttonClick2); break;
 			case "HomeMenu_FreeButton": InputManager.clickedButton = null; MainMenuController.instance.openNextMenu("Free"); SoundEffects.instance.playSound(SoundEffects.instance.buttonClick); break;
 			case "HomeMenu_LevelButton": InputManager.clickedButton = null; if (!isLocked) { MainMenuController.instance.openNextMenu("Level"); SoundEffects.instance.playSound(SoundEffects.instance.buttonClick); } else SoundEffects.instance.playSound(SoundEffects.instance.buttonClickFail); break;
