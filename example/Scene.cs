@@ -1,9 +1,11 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
-// The enemy's own script isn't among the game's files: the smallest tank that joins team B.
+// The enemy's script isn't among the game's files: the smallest tank of team B.
 public class EnemyTank: AbstractTankScript {
 	protected override void Awake() {
 		team = TanksManager.Team.B;
@@ -18,10 +20,24 @@ public static class Scene {
 	public static GameObject find(string name) => Engine.scene.First(g => g.name == name);
 	public static string text(string name) => find(name).GetComponent<Text>().text;
 
+	// Sets each empty inspector field that holds an object to a new one named after the field.
+	static T fill<T>(T inspected) {
+		object target = inspected;
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+			Type type = field.FieldType;
+			if (field.GetValue(target) != null || !type.IsSubclassOf(typeof(Object))) continue;
+			Object value = type == typeof(GameObject) ? new GameObject(field.Name) : type == typeof(Transform) ? new GameObject(field.Name).transform
+				: type.IsSubclassOf(typeof(Component)) ? (Object)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(new GameObject(field.Name), null) : (Object)Activator.CreateInstance(type);
+			value.name ??= field.Name;
+			field.SetValue(target, value);
+		}
+		return (T)target;
+	}
+
 	static GameObject hidden(string name) {
-		GameObject gameObject = new GameObject(name);
-		gameObject.SetActive(false);
-		return gameObject;
+		GameObject hiddenObject = new GameObject(name);
+		hiddenObject.SetActive(false);
+		return hiddenObject;
 	}
 
 	static Vehicle vehicle(string name, int price, float power) => new Vehicle { name = name, price = price, weaponStrength = power, speed = 1 - power, engine = power, armory = power, fireSpeed = 1 - power, fireDistance = power };
@@ -39,64 +55,51 @@ public static class Scene {
 			new Level { name = v.name + " strike", description = "Destroy the enemy." },
 			new Level { name = "Last stand", description = "Hold out.", gameType = Level.GameType.Survive } } }).ToArray();
 		add<TanksManager>("TanksManager");
-		SoundEffects sounds = add<AudioSource>("SoundEffects").gameObject.AddComponent<SoundEffects>();
-		foreach (FieldInfo field in typeof(SoundEffects).GetFields().Where(f => f.FieldType == typeof(AudioClip))) field.SetValue(sounds, new AudioClip { name = field.Name });
-		LoadingPageScript page = hidden("Loading").AddComponent<LoadingPageScript>();
-		page.title = add<Text>("Title");
-		page.description = add<Text>("Description");
+		fill(add<AudioSource>("SoundEffects").gameObject.AddComponent<SoundEffects>());
+		LoadingPageScript page = fill(hidden("Loading").AddComponent<LoadingPageScript>());
 		add<MainMenuController>("MainMenu").menus = new[] { hidden("Free"), hidden("Level"), hidden("Battle"), page.gameObject };
 		GameUIAnchor anchor = add<GameUIAnchor>("Anchor");
 		anchor.right = anchor.refresh = true;
-
-		HomeMenuScript menu = add<HomeMenuScript>("HomeMenu");
-		menu.vehicleName = add<TextMesh>("VehicleName");
-		menu.vehicleContainer = new GameObject("VehicleContainer").transform;
+		HomeMenuScript menu = fill(add<HomeMenuScript>("HomeMenu"));
 		menu.vehicles = vehicles.Select(v => hidden(v.name)).ToArray();
-		object bars = menu.progressBars;
-		foreach (FieldInfo field in bars.GetType().GetFields()) field.SetValue(bars, add<ProgressBarScript>(field.Name));
-		menu.progressBars = (HomeMenuScript.HomeProgressBar)bars;
-		menu.lockIcon = new GameObject("LockIcon");
-		menu.buyButton = new GameObject("BuyButton");
-		menu.priceText = add<TextMesh>("Price");
-		menu.inactiveIconMaterial = new Material { name = "inactive" };
-		menu.levelIconMaterial = new Material { name = "level" };
-		menu.battleIconMaterial = new Material { name = "battle" };
-		menu.levelButtonRenderer = add<Renderer>("LevelButton");
-		menu.battleButtonRenderer = add<Renderer>("BattleButton");
+		menu.progressBars = fill(menu.progressBars);
 		return menu;
 	}
 
-	// The battle, beside the home menu's managers: the player's tank, an enemy, camera, HUD, menu.
+	// The battle, beside the home menu's managers.
 	public static PlayerScript battle() {
 		add<TankCameraScript>("Camera");
-		PanelInfoScript panel = add<PanelInfoScript>("Panel");
-		panel.healthBarFill = new GameObject("Health").transform;
-		panel.ammoText = add<Text>("Ammo");
-		panel.speedText = add<Text>("Km/h");
-		GameMenuController gameMenu = add<GameMenuController>("GameMenu");
-		gameMenu.aim = add<Image>("Aim");
-		gameMenu.aim.gameObject.SetActive(false);
-		gameMenu.damageHint = add<Text>("Hint");
-
-		PlayerScript player = tank<PlayerScript>("Player", Vector3.zero);
-		player.gameObject.AddComponent<RTCTankController>();
+		fill(add<PanelInfoScript>("Panel"));
+		fill(add<GameMenuController>("GameMenu")).aim.gameObject.SetActive(false);
+		PlayerScript player = tank(add<RTCTankController>("Player").gameObject.AddComponent<PlayerScript>());
 		player.gameObject.AddComponent<Rigidbody>().mass = 1000;
-		player.gameObject.AddComponent<PlayerDamageFlashScript>().flash = add<Image>("Flash");
-		player.cameraPositions = new TankCameraScript.CameraPositions { normal = new GameObject("CameraPoint").transform, zoomed = new GameObject("ZoomPoint").transform };
-		player.cameraPositions.normal.position = new Vector3(0, 3, -6);
-		player.aimSprite = new Sprite();
-		tank<EnemyTank>("Enemy", new Vector3(30, 0, 40));
+		fill(player.gameObject.AddComponent<PlayerDamageFlashScript>());
+		(player.cameraPositions = fill(new TankCameraScript.CameraPositions())).normal.position = new Vector3(0, 3, -6);
+		tank(add<EnemyTank>("Enemy")).transform.position = new Vector3(30, 0, 40);
 		return player;
 	}
 
-	public static T tank<T>(string name, Vector3 position) where T: AbstractTankScript, new() {
-		T tank = add<T>(name);
-		tank.gun = add<RTCTankGunController>(name + "Gun");
+	public static T tank<T>(T tank) where T: AbstractTankScript {
+		fill(tank).explosion.SetActive(false);
 		tank.gun.bulletDamage = tank.bulletDamage;
-		tank.transform.position = tank.gun.transform.position = position;
-		tank.smoke = add<ParticleSystem>(name + "Smoke");
-		tank.explosion = hidden(name + "Explosion");
 		return tank;
+	}
+
+	// A click on a home menu button; gives the sounds played.
+	public static string click(string button, int frames = 1100) {
+		var played = find("SoundEffects").GetComponent<AudioSource>().played;
+		played.Clear();
+		InputManager.clickedButton = "HomeMenu_" + button + "Button";
+		Engine.RunFrame(frames);
+		return string.Join(" ", played.Select(clip => clip.name));
+	}
+
+	// The stick and the look swipe, held for the frames given.
+	public static void touch(float pitch, float roll, float lookX = 0, float lookY = 0, int frames = 1) {
+		InputManager.pitch = pitch;
+		InputManager.roll = roll;
+		InputManager.lookDirection = new Vector2 { x = lookX, y = lookY };
+		Engine.RunFrame(frames);
 	}
 
 	// A bullet of the enemy's gun reaches the player.

@@ -7,7 +7,7 @@ public class GameManager: MonoBehaviour {
 	public enum DeathReason { DESTROY }
 
 	public int currentVehicle;
-	// index into the current vehicle's levels, chosen by the level menu; -1 for none
+	// the level menu's choice in the current vehicle's levels, -1 for none
 	public int currentLevel = -1;
 	public PlayerScript playerScript;
 	public Vector3 goalPosition;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// What the touch controls report.
 public static class InputManager {
 	public static string clickedButton;
 	public static float pitch, roll;

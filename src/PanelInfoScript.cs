@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// The HUD panel.
 public class PanelInfoScript: MonoBehaviour {
 	public static float healthBar, maxHealth, speed;
 	public static string ammoBar;

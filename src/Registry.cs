@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// What the game saves, in PlayerPrefs.
 public static class Registry {
 	public static string selectedVehicle;
 	public static Vector3 playerCurrentPosition;

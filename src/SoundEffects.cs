@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[RequireComponent(typeof(AudioSource))]
 public class SoundEffects: MonoBehaviour {
 	public static SoundEffects instance;
 	public AudioClip buttonClick, buttonClick2, buttonClick3, buttonClickFail;

@@ -1,7 +1,6 @@
-// A stand-in for the bridge to the phone's native analytics, which isn't rebuilt here: it logs
-// each event.
-using UnityEngine;
+// A stand-in for the bridge to the phone's native analytics: it logs each event.
+using System;
 
 public static class NativeController {
-	public static void trackEvent(string name) => Debug.Log("trackEvent: " + name);
+	public static void trackEvent(string name) => Console.WriteLine("trackEvent: " + name);
 }

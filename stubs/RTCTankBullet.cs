@@ -1,4 +1,4 @@
-// A stand-in for the Realistic Tank Controller asset's bullet (third-party, not available here).
+// A stand-in for the Realistic Tank Controller asset's bullet.
 using UnityEngine;
 
 public class RTCTankBullet: MonoBehaviour {

@@ -1,9 +1,6 @@
-// A stand-in for the Realistic Tank Controller asset's controller (third-party, not available
-// here): it holds the inputs that the tank drives by.
+// A stand-in for the Realistic Tank Controller asset's controller: it holds the tank's inputs.
 using UnityEngine;
 
 public class RTCTankController: MonoBehaviour {
-	public float gasInput;
-	public float brakeInput;
-	public float steerInput;
+	public float gasInput, brakeInput, steerInput;
 }

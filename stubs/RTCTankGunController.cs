@@ -1,5 +1,4 @@
-// A stand-in for the Realistic Tank Controller asset's gun (third-party, not available here): it
-// turns about its vertical axis and, when shoot is set, fires one bullet.
+// A stand-in for the Realistic Tank Controller asset's gun: it turns, and fires when shoot is set.
 using UnityEngine;
 
 public class RTCTankGunController: MonoBehaviour {
@@ -7,7 +6,6 @@ public class RTCTankGunController: MonoBehaviour {
 	public int ammo;
 	public bool shoot;
 	public Vector3 targetPosition;
-	// the team that its bullets carry
 	public TanksManager.Team team;
 
 	public void RotateGun() {
@@ -20,7 +18,6 @@ public class RTCTankGunController: MonoBehaviour {
 		shoot = false;
 		ammo--;
 		RTCTankBullet bullet = new GameObject("Bullet") { tag = "Bullet" }.AddComponent<RTCTankBullet>();
-		bullet.transform.position = transform.position;
 		bullet.transform.rotation = transform.rotation;
 		bullet.damage = bulletDamage;
 		bullet.ownerTeam = team;

@@ -1,6 +1,5 @@
-// A stand-in for the Unity engine, which can't run here: only what the game calls, with Unity's
-// meaning, and the engine's loop (Engine.RunFrame) that the host drives. No physics and no
-// hierarchy (local = world); the host delivers a hit with SendMessage("OnCollisionEnter", collision).
+// A stand-in for the Unity engine: what the game calls, with Unity's meaning, and the frame loop
+// (Engine.RunFrame) that the host drives. No physics, no hierarchy (local = world).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +47,6 @@ namespace UnityEngine {
 	}
 
 	public static class Engine {
-		public const float step = 0.02f;
 		public static List<GameObject> scene = new List<GameObject>();
 		internal static List<(MonoBehaviour target, string method, float due, float rate)> invokes = new();
 
@@ -56,7 +54,7 @@ namespace UnityEngine {
 
 		public static void RunFrame(int frames = 1) {
 			for (int f = 0; f < frames; f++) {
-				Time.deltaTime = step * Time.timeScale;
+				Time.deltaTime = 0.02f * Time.timeScale;
 				each(b => { if (!b.awake) b.enable(); });
 				each(b => { if (!b.started) { b.started = true; b.call("Start"); } });
 				if (Time.timeScale > 0) each(b => b.call("FixedUpdate"));
@@ -65,7 +63,7 @@ namespace UnityEngine {
 				for (int i = 0; i < invokes.Count; i++) {
 					var c = invokes[i];
 					if (c.due > Time.time || !scene.Contains(c.target.gameObject)) continue;
-					if (c.rate > 0) invokes[i] = (c.target, c.method, c.due + c.rate, c.rate); else invokes.RemoveAt(i--);
+					if (c.rate > 0) invokes[i] = c with { due = c.due + c.rate }; else invokes.RemoveAt(i--);
 					c.target.call(c.method);
 				}
 				Time.time += Time.deltaTime;
@@ -133,7 +131,6 @@ namespace UnityEngine {
 
 	public static class Time { public static float time, deltaTime, timeScale = 1; }
 	public static class Screen { public static int width, height; }
-	public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 
 	public struct Color {
 		public float r, g, b, a;
@@ -141,9 +138,9 @@ namespace UnityEngine {
 	}
 
 	public struct Color32 {
-		byte r, g, b, a;
-		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+		Color color;
+		public Color32(byte r, byte g, byte b, byte a) { color = new Color(r / 255f, g / 255f, b / 255f, a / 255f); }
+		public static implicit operator Color(Color32 c) => c.color;
 	}
 
 	public static class PlayerPrefs {
