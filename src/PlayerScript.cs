@@ -57,7 +57,7 @@ public class PlayerScript : AbstractTankScript
 			GameMenuController.instance.addAim(aimSprite);
 		}
 
-		if(GameManager.instance.getCurrentLevel().gameType == Level.GameType.Survive)
+		if(GameManager.instance.getCurrentLevel()?.gameType == Level.GameType.Survive)
 		{
 			Invoke("doSmokeEffect", 1f);
 		}
@@ -107,7 +107,7 @@ public class PlayerScript : AbstractTankScript
 				doExplosion();
 				GameManager.instance.doDeathAction(GameManager.DeathReason.DESTROY);
 			}
-            else if(GameManager.instance.getCurrentLevel().gameType == Level.GameType.Survive || health < 50)
+            else if(GameManager.instance.getCurrentLevel()?.gameType == Level.GameType.Survive || health < 50)
 			{
 				doSmokeEffect();
 			}
@@ -118,7 +118,7 @@ public class PlayerScript : AbstractTankScript
 	{
 		float hp = health;
 
-		if(GameManager.instance.getCurrentLevel().gameType == Level.GameType.Survive)
+		if(GameManager.instance.getCurrentLevel()?.gameType == Level.GameType.Survive)
 		{
 			// In Survive, hp is clamped to at most 49, so there is always some smoke even at full
 			// health.

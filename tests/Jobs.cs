@@ -89,7 +89,9 @@ public class Jobs {
 	public void hitHurtsTheTankUntilItExplodesOnce() {
 		Assert.Matches("hit f:B t:P\\s+Hit by the enemy: .* health [5-7]\\d% ammo 10 speed 5, hint - [3-5]\\d%", shown);
 		Assert.Contains("Exploded True, game over DESTROY, paused True", shown);
-		PlayerScript player = fight(0);
+		PlayerScript player = fight(-1);
+		player.health = 60;
+		hit(player);
 		player.health = 0;
 		hit(player);
 		Assert.Equal(0, player.health);
