@@ -222,7 +222,7 @@ public class PlayerScript : AbstractTankScript
         {
             gun.shoot = true;
             isCanShoot = false;
-            PanelInfoScript.ammoBar = gun.ammo.ToString();
+            PanelInfoScript.ammoBar = (gun.ammo - 1).ToString();
             // The cooldown is cleared after nextShootTime seconds, which is the same value given
             // to gun.reloadTime in Awake.
             Invoke("allowShooting", nextShootTime);

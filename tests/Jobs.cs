@@ -11,7 +11,7 @@ public class Jobs {
 	static string start() {
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
-		typeof(Scene).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+		typeof(Scene).Assembly.EntryPoint.Invoke(null, new object[] { null });
 		return output.ToString();
 	}
 
@@ -87,7 +87,7 @@ public class Jobs {
 
 	[Fact]
 	public void hitHurtsTheTankUntilItExplodesOnce() {
-		Assert.Matches("hit f:B t:P\\s+Hit by the enemy: .* health [5-7]\\d% ammo 10 speed 5, hint - [3-5]\\d%", shown);
+		Assert.Matches("hit f:B t:P\\s+Hit by the enemy: .* health [5-7]\\d% ammo 9 speed 5, hint - [3-5]\\d%", shown);
 		Assert.Contains("Exploded True, game over DESTROY, paused True", shown);
 		PlayerScript player = fight(-1);
 		player.health = 60;
@@ -122,7 +122,7 @@ public class Jobs {
 
 	[Fact]
 	public void shotFiresOnceAfterTheCooldownWhileAmmoLasts() {
-		Assert.Matches("Shoot twice at once: .* gun ammo 9", shown);
+		Assert.Matches("Shoot twice at once: .* ammo 9 .* gun ammo 9", shown);
 		PlayerScript player = fight(0);
 		player.gun.shoot = true;
 		player.doShoot();
