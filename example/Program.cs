@@ -37,5 +37,5 @@ void show(string step, float pitch, float roll, float lookX = 0, float lookY = 0
 	RTCTankController c = player.tankController;
 	Console.WriteLine($"{step}: tag {player.gameObject.tag}, aim {find("aim").activeSelf}, HUD health {find("healthBarFill").transform.localScale.x * 100:F0}% ammo {text("ammoText")} speed {text("speedText")}, " +
 		$"hint {(find("damageHint").activeSelf ? text("damageHint") : "")}, goal {GameManager.instance.goalPosition}, gun ammo {player.gun.ammo} yaw {player.gun.transform.rotation.eulerAngles.y:F1}, " +
-		$"camera {camera.position} pitch {camera.rotation.eulerAngles.x:F1}, gas/brake/steer {c.gasInput}/{c.brakeInput}/{c.steerInput}, smoke {player.smoke.emissionRate:F0}");
+		$"camera {camera.position} pitch {camera.rotation.eulerAngles.x:F1}, gas/brake/steer {c.gasInput}/{c.brakeInput + 0}/{c.steerInput}, smoke {player.smoke.emissionRate:F0}");
 }

@@ -172,7 +172,7 @@ public class PlayerScript : AbstractTankScript
             else
             {
                 tankController.gasInput = 0;
-                tankController.brakeInput = InputManager.pitch * tankSpeed;
+                tankController.brakeInput = -InputManager.pitch * tankSpeed;
             }
 
             // Steering is flipped by the sign of pitch, so turning while reversing mirrors the

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-// A test for each job on what the start shows, and the rules that it rests on.
+// A test for each job on what the start shows, and the rules it rests on.
 public class Jobs {
 	static readonly string shown = start();
 
@@ -103,7 +103,7 @@ public class Jobs {
 		PlayerScript player = fight(0);
 		Assert.Equal((-1f, 1f, 0.15f), drive(-1, 0.3f));
 		Assert.Equal((1f, 0f, -1f), drive(0.2f, -0.6f));
-		Assert.Equal((0f, -0.2f, -0.3f), drive(-0.2f, 0.3f));
+		Assert.Equal((0f, 0.2f, -0.3f), drive(-0.2f, 0.3f));
 		Assert.Equal((player.transform.position, find("Camera").transform.rotation), (Registry.playerCurrentPosition, Registry.cameraRotation));
 	}
 
